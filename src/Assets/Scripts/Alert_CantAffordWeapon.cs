@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Alert_CantAffordWeapon : MonoBehaviour {
+	public void ChangeText(string name, int price, Sprite sprite) {
+		transform.GetChild(0).GetChild(0).GetChild(1).GetComponent<Image>().sprite = sprite;
+		string text = "You can't afford to purchase the " + name + "!\n\n<size=22>Price:  <color=#FFF>" + AddCommas (price) + " space ore</color></size>\n<size=22>You Have:  <color=#FFF>" + AddCommas (SaveData.SpaceOre) + " space ore</color></size>";
+		transform.GetChild(0).GetChild(0).GetChild(3).GetComponent<Text>().text = text;
+	}
+	
+	private string AddCommas(int amount) {
+		return string.Format("{0:#,###0}", amount);
+	}
+}

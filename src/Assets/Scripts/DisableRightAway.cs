@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DisableRightAway : MonoBehaviour
+{
+	void Awake()
+	{
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum Bullet_Types {
+	bullet,
+	laser,
+	rocket
+}

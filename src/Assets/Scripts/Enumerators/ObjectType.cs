@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum ObjectType {
+	spaceOre,
+	health,
+	rapidFire,
+	nuke,
+	shield
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum Stances{
+	handgun,
+	heavy,
+	RPG,
+	sword
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MainMenuBottomAd : MonoBehaviour
+{
+	public static bool loadedAd;
+	
+	void Start ()
+	{
+	}
+}
