@@ -16,7 +16,7 @@ public class Aiming : MonoBehaviour
 	{
 	    if(transform.parent.GetComponent<Animator>().GetBool("reload")==false && transform.parent.GetComponent<Animator>().GetBool("throw")==false)
 	     {
-            if((Shooting.attributes.stance!= Stance.one_handed && name=="Bicep1_Pivot") || name=="Bicep2_Pivot")
+            if((Shooting.attributes.stance!= Stances.handgun && name=="Bicep1_Pivot") || name=="Bicep2_Pivot")
             {
                 //if mobile
                 if(SystemInfo.deviceType==DeviceType.Handheld)

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public enum ObjectType {
-	spaceOre,
+	ore,
 	health,
 	rapidFire,
 	nuke,
