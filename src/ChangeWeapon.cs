@@ -29,7 +29,7 @@ public class ChangeWeapon : MonoBehaviour
 	void Start ()
 	{
 		//set these only outside the game scene
-		if(Application.loadedLevelName!="gameplay")
+		if(!Application.loadedLevelName.StartsWith("gameplay"))
 		{
 		//load the guns into a static var
 	    staticPistol=Pistol;
@@ -48,7 +48,7 @@ public class ChangeWeapon : MonoBehaviour
 	void Update () 
 	{
 		//if its not paused, and you are in the game scene
-		if(!Paused.gamePaused && Application.loadedLevelName=="gameplay")
+		if(!Paused.gamePaused && Application.loadedLevelName.StartsWith("gameplay"))
 		{
 			Run_Update();
 		}
@@ -71,7 +71,7 @@ public class ChangeWeapon : MonoBehaviour
 	public void Swap ()
 	{
 		//if you are alive, and you have a gun in slot 2
-		if(PlayerHealth.health>0 && Inventory.slot2!=null && Application.loadedLevelName=="gameplay")
+		if(PlayerHealth.health>0 && Inventory.slot2!=null && Application.loadedLevelName.StartsWith("gameplay"))
 		{
 			Destroy(transform.GetChild(0).gameObject);
 			if(Inventory.slot==1)

@@ -153,6 +153,7 @@ public class PlayerHealth : MonoBehaviour
 			//save progress
 			try
 			{
+				SaveData.TotalDeaths++;
 				SaveData.Save();
 			}
 			catch (System.Exception e)

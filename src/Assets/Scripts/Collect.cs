@@ -123,9 +123,11 @@ public class Collect : MonoBehaviour {
 				SaveData.TotalSpaceOre++;
 				PlayerHealth.health += 5;
 				
-				Ammo.currentEnergy += 5.0f;
-				if(Ammo.currentEnergy > 100.0f) {
-					Ammo.currentEnergy = 100.0f;
+				if(Inventory.slot == 1) {
+					Ammo2.currentEnergy_1 = Mathf.Min(Ammo2.currentEnergy_1 + 5.0f, 100.0f);
+				}
+				else {
+					Ammo2.currentEnergy_2 = Mathf.Min(Ammo2.currentEnergy_2 + 5.0f, 100.0f);
 				}
 				
 				newObj2.GetComponent<Text>().text = "+1";

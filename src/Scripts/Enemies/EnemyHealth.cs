@@ -44,6 +44,7 @@ public class EnemyHealth : MonoBehaviour {
 			// Add kill to player
 			if (PlayerHealth.health > 0) {
 				Inventory.killsThisRound++;
+				SaveData.TotalKills++;
 			}
 		
 			// Check alive aliens

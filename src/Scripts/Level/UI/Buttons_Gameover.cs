@@ -5,7 +5,7 @@ public class Buttons_Gameover : MonoBehaviour {
 	void Update () {
 	
 		if (!Paused.gamePaused) {
-			if (PlayerHealth.health > 0) {
+			if (PlayerHealth.health <= 0) {
 				Run_Update();
 			}
 		}
