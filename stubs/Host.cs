@@ -35,8 +35,13 @@ namespace UnityEngine
 			OpenNextScene();
 		}
 
-		// An object outside the scene: its scripts don't run, Find doesn't see it, scene loads keep it.
-		public static GameObject Prefab(string name) => new GameObject(name) { prefab = true };
+		// Makes the object (and what is put under it) a prefab: outside the scene, its scripts don't
+		// run, Find doesn't see it, scene loads keep it.
+		public static GameObject Prefab(GameObject obj)
+		{
+			obj.prefab = true;
+			return obj;
+		}
 
 		public static void Mobile(bool phone)
 		{
