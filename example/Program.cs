@@ -39,7 +39,7 @@ public static class Program
 			case "touch": Host.Touch((int)Number(words[1]), Number(words[2]), Number(words[3])); break;
 			case "lift": Host.Lift((int)Number(words[1])); break;
 			case "tilt": Host.Tilt(Number(words[1])); break;
-			case "load": Application.LoadLevel(words[1]); Host.Step(); break;
+			case "load": Application.LoadLevel(words[1]); Host.Step(2); break;
 			case "send" when obj != null:
 				if (words.Count > 3)
 					obj.SendMessage(words[2], words[3]);

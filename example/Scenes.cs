@@ -273,8 +273,10 @@ public static class Scenes
 		shield.Add<ActivateShield>();
 		var arms = Obj("Arms", body);
 		arms.Add<Animator>();
-		Obj("Bicep1_Pivot", arms).Add<Aiming>();
+		Obj("Bicep1_Pivot", arms).Add<Aiming>().transform.localRotation = Quaternion.Euler(0, 0, 80);
 		var arm2 = Obj("Arm2", Obj("Bicep2_Pivot", arms).Add<Aiming>().gameObject);
+		arm2.transform.parent.localRotation = Quaternion.Euler(0, 0, 80);
+		arm2.transform.localRotation = Quaternion.Euler(0, 0, 10);
 		Guns(arm2);
 		arm2.Add<Shooting>(s =>
 		{
@@ -466,7 +468,7 @@ public static class Scenes
 		gun.Add<SpriteRenderer>();
 		gun.Add<GunAttributes>(g =>
 		{
-			g.originalPosition = Vector3.zero; g.originalRotation = new Vector3(0, 0, -80); g.originalScale = Vector3.one;
+			g.originalPosition = Vector3.zero; g.originalRotation = new Vector3(0, 0, -90); g.originalScale = Vector3.one;
 			g.selectionSprite = Blank(); g.bulletType = type; g.stance = stance; g.bulletsPerShot = bullets;
 			g.minDamage = g.initialMinDamage = minDamage; g.maxDamage = g.initialMaxDamage = maxDamage; g.clipSize = clip;
 			g.energyPerShot = energy; g.reloadSpeed = reload; g.timeBetweenShots = between; g.accuracyCone = cone; g.kickBack = kick;
