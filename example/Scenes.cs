@@ -7,7 +7,7 @@ using UnityEngine.UI;
 // with the stand-in under the names Application.LoadLevel is called with.
 public static class Scenes
 {
-	public static readonly string[] GunNames = { "Pistol", "Laser Pistol", "SMG", "Shotgun", "Laser Shotgun", "Assault Rifle", "Laser Assault Rifle", "RPG", "Pulse Cannon", "Beam Blade" };
+	static readonly string[] GunNames = { "Pistol", "Laser Pistol", "SMG", "Shotgun", "Laser Shotgun", "Assault Rifle", "Laser Assault Rifle", "RPG", "Pulse Cannon", "Beam Blade" };
 
 	static bool phone, pad;
 	static readonly Dictionary<string, GameObject> guns = new Dictionary<string, GameObject>();

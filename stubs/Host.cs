@@ -372,7 +372,7 @@ namespace UnityEngine
 		public static bool fullScreen { get; set; }
 	}
 
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
+	public enum DeviceType { Handheld, Desktop }
 
 	public static class SystemInfo
 	{

@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public override bool Equals(object other) => ReferenceEquals(this, other);
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => name;
 
 		public static Object Instantiate(Object original) => Host.Clone((GameObject)original, null, Quaternion.identity);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Host.Clone((GameObject)original, position, rotation);
@@ -131,7 +130,7 @@ namespace UnityEngine
 		public GameObject gameObject => owner;
 		public Transform transform => owner.transform;
 		public override string name { get => owner.name; set => owner.name = value; }
-		public string tag { get => owner.tag; set => owner.tag = value; }
+		public string tag => owner.tag;
 
 		public T GetComponent<T>() => owner.GetComponent<T>();
 		public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
