@@ -28,8 +28,8 @@ public static class Scenes
 		Host.Register("loadout", OldLoadout);
 		Host.Register("settings", Settings);
 		Host.Register("settingsMobile", Settings);
-		Host.Register("credits", () => Menu("Credits").Add<Credits>());
-		Host.Register("creditsMobile", () => Menu("Credits").Add<Credits>());
+		Host.Register("credits", CreditsScene);
+		Host.Register("creditsMobile", CreditsScene);
 		Host.Register("spaceOre", SpaceOre);
 		Host.Register("gameplay", Gameplay);
 		Host.Register("gameplayMobile", Gameplay);
@@ -210,6 +210,8 @@ public static class Scenes
 			price.Add<DisplayUpgradePrice>();
 		}
 	}
+
+	static void CreditsScene() => Menu("Credits").Add<Credits>();
 
 	static void Settings()
 	{

@@ -133,7 +133,11 @@ namespace UnityEngine
 				Input.before.Clear();
 				Input.before.UnionWith(Input.held);
 				for (int i = 0; i < Input.touchList.Count; i++)
-					Input.touchList[i] = new Touch { fingerId = Input.touchList[i].fingerId, position = Input.touchList[i].position, phase = TouchPhase.Stationary };
+				{
+					var touch = Input.touchList[i];
+					touch.phase = TouchPhase.Stationary;
+					Input.touchList[i] = touch;
+				}
 			}
 		}
 

@@ -113,7 +113,10 @@ namespace UnityEngine
 		// Calls the method, private ones included, on each MonoBehaviour; only logs when nobody has it.
 		void Send(string methodName, bool hasValue, object value)
 		{
-			if (!components.OfType<MonoBehaviour>().ToArray().Select(b => Host.Call(b, methodName, hasValue, value)).ToArray().Contains(true))
+			bool received = false;
+			foreach (var behaviour in components.OfType<MonoBehaviour>().ToArray())
+				received |= Host.Call(behaviour, methodName, hasValue, value);
+			if (!received)
 				Console.Error.WriteLine("SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
 
