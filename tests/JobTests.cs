@@ -138,6 +138,7 @@ public class JobTests : Game
 		Assert.Equal("Pistol", TextOf("Weapon"));
 		Play("hold d 30");
 		Assert.Equal(3, Movement.location.x, 1);
+		Assert.True(Find("Main_Camera_Wobble").transform.position.x > 0.5f);
 		Play("press space", "wait 5");
 		Assert.True(Movement.location.y > -1);
 		Play("wait 60", "mouse 0 360", "wait 1");
@@ -147,6 +148,8 @@ public class JobTests : Game
 		Assert.True(enemy.GetComponent<EnemyHealth>().health < 100);
 		Assert.StartsWith("-", Find("Text_HUD").transform.GetChild(0).GetComponent<Text>().text);
 		Assert.NotNull(Find("Hitmarker(Clone)"));
+		Assert.True(Find("AmmoBar").transform.localScale.x < 1);
+		Assert.NotEqual(60, Find("mainCamera").GetComponent<Camera>().fieldOfView);
 	}
 
 	[Fact]

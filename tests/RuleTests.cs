@@ -454,7 +454,9 @@ public class PhoneRules : Game
 		var screen = Camera.main.WorldToScreenPoint(Movement.location);
 		Play("touch 0 " + screen.x + " " + screen.y, "wait 3");
 		Assert.True(Movement.location.y > -1);
-		Play("lift 0");
+		var enemy = Enemy(Find("mainCamera").GetComponent<SpawnEnemies>().Basic, Movement.location.x + 5);
+		Play("lift 0", "wait 60", "touch 0 1280 " + screen.y, "wait 30");
+		Assert.True(enemy.GetComponent<EnemyHealth>().health < 100);
 	}
 
 	[Fact]
