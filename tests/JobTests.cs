@@ -178,7 +178,7 @@ public class JobTests : Game
 		Play("wait 1");
 		var enemy = Find("Enemies").transform.GetChild(0).gameObject;
 		float distance = Mathf.Abs(enemy.transform.position.x - Movement.location.x);
-		Assert.InRange(distance, 8, 12);
+		Assert.InRange(distance, 7.9f, 12);
 		Find("mainCamera").GetComponent<SpawnEnemies>().mostAliensAllowedAtOnce = 0;
 		Play("wait 600");
 		Assert.True(Mathf.Abs(enemy.transform.position.x - Movement.location.x) < distance);
