@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Starts the game as the example does, from its own empty save folder, and plays the example's commands.
-public abstract class Game
+public abstract class Game : IDisposable
 {
 	protected readonly string saveFolder = Path.Combine(Path.GetTempPath(), "space-predator-tests", Guid.NewGuid().ToString("N"));
 	protected readonly StringWriter output = new StringWriter();
@@ -21,6 +21,12 @@ public abstract class Game
 		Paused.gamePaused = false;
 		Fading.FadeIn();
 		RateOurApp.gamesUntilNextPopup = 0;
+	}
+
+	public void Dispose()
+	{
+		if (Directory.Exists(saveFolder))
+			Directory.Delete(saveFolder, true);
 	}
 
 	protected void Start(bool mobile = false, bool pad = false, string scene = "intro")
