@@ -354,11 +354,12 @@ public class EnemyRules : Game
 		StartRound();
 		var spawner = NoSpawns();
 		var unlocked = new System.Collections.Generic.List<int>();
+		bool[] Kinds() => new[] { SpawnEnemies.isBug_Enabled, SpawnEnemies.isQuick_Enabled, SpawnEnemies.isUFO_Enabled, SpawnEnemies.isGiant_Enabled, SpawnEnemies.isGunslinger_Enabled, SpawnEnemies.isBoss_Enabled };
 		while (SpawnEnemies.planetLevel < 15)
 		{
-			bool[] before = { SpawnEnemies.isBug_Enabled, SpawnEnemies.isQuick_Enabled, SpawnEnemies.isUFO_Enabled, SpawnEnemies.isGiant_Enabled, SpawnEnemies.isGunslinger_Enabled, SpawnEnemies.isBoss_Enabled };
+			bool[] before = Kinds();
 			StartLevel.End_Level();
-			bool[] after = { SpawnEnemies.isBug_Enabled, SpawnEnemies.isQuick_Enabled, SpawnEnemies.isUFO_Enabled, SpawnEnemies.isGiant_Enabled, SpawnEnemies.isGunslinger_Enabled, SpawnEnemies.isBoss_Enabled };
+			bool[] after = Kinds();
 			for (int i = 0; i < 6; i++)
 				if (after[i] && !before[i])
 					unlocked.Add(SpawnEnemies.planetLevel);
