@@ -77,8 +77,8 @@ public class Movement : MonoBehaviour
 					{
 						//find the distance between the touch and the player
 			
-						float X=touch1.position.x-Camera.current.WorldToScreenPoint(location).x;
-						float Y=touch1.position.y-Camera.current.WorldToScreenPoint(location).y;
+						float X=touch1.position.x-Camera.main.WorldToScreenPoint(location).x;
+						float Y=touch1.position.y-Camera.main.WorldToScreenPoint(location).y;
 						float distance = Mathf.Sqrt(X*X + Y*Y);
 						
 						//if the distance is small enough, jump

@@ -28,7 +28,6 @@ namespace UnityEngine
 
 		// The camera on the active object tagged "MainCamera".
 		public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => !(c is null));
-		public static Camera current => main;
 
 		// A plain projection: the camera's position is the middle of the screen.
 		public Vector3 WorldToScreenPoint(Vector3 position)

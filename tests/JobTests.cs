@@ -279,6 +279,8 @@ public class JobTests : Game
 		Assert.True(Movement.location.x > 1);
 		Play("touch 1 1130 150", "wait 1", "touch 1 1230 150", "wait 20");
 		Assert.True(enemy.GetComponent<EnemyHealth>().health < 100);
+		Play("lift 0", "touch 1 1130 250", "wait 1");
+		Assert.Equal(100, Find("Right_Joystick").GetComponent<Joystick>().currentPosition.y, 1);
 		PlayerHealth.health = 0;
 		Play("wait 40");
 		Assert.False(Everyplay.IsRecording());

@@ -24,7 +24,7 @@ public class Explode : MonoBehaviour {
 				if(dmg > 0){
 					col.GetComponent<EnemyHealth>().health -= dmg;
 
-					if(col.GetComponent<EnemyHealth>().health <= 0){ //Enemy died
+					if(col.GetComponent<EnemyHealth>().health <= 0 && col.GetComponent<EnemyHealth>().health + dmg > 0){ //Enemy died
 						if(col.transform.name == "Enemy_Boss(Clone)"){
 							SaveData.BossKills += 1;
 

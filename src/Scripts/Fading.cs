@@ -29,7 +29,7 @@ public class Fading : MonoBehaviour {
 				menuMusic.volume = 0;
 			}else if(Application.loadedLevelName == "gameplay"){
 				menuMusic.volume = (1-GetComponent<CanvasGroup>().alpha)*0.2f;
-			}else if(Application.loadedLevelName != "intro" || Application.loadedLevelName != "intro2"){
+			}else if(Application.loadedLevelName != "intro" && Application.loadedLevelName != "intro2"){
 				menuMusic.volume = (1-GetComponent<CanvasGroup>().alpha)*0.7f;
 			}
 		}
@@ -45,7 +45,7 @@ public class Fading : MonoBehaviour {
 				menuMusic.volume = 0;
 			}else if(Application.loadedLevelName == "gameplay"){
 				menuMusic.volume = (1-currentFadeAmount)*0.2f;
-			}else if(Application.loadedLevelName != "intro" || Application.loadedLevelName != "intro2"){
+			}else if(Application.loadedLevelName != "intro" && Application.loadedLevelName != "intro2"){
 				menuMusic.volume = (1-currentFadeAmount)*0.7f;
 			}
 		}

@@ -18,6 +18,7 @@ public class Joystick : MonoBehaviour {
 	void Update () {
 		try{
 			bool currentTouchAlive = true;
+			Vector2 touchPosition = new Vector2(0, 0);
 
 			if(Input.touchCount > 0){
 				foreach(Touch touch in Input.touches){
@@ -37,6 +38,7 @@ public class Joystick : MonoBehaviour {
 
 					if(touchID == touch.fingerId){
 						currentTouchAlive = false;
+						touchPosition = touch.position;
 					}
 
 				}
@@ -49,7 +51,7 @@ public class Joystick : MonoBehaviour {
 			}
 			
 			if(touchID != -1){
-				currentPosition = (Input.GetTouch(touchID).position - centerPosition);
+				currentPosition = (touchPosition - centerPosition);
 
 				float mag = currentPosition.magnitude;
 				if(mag > maxDistance){

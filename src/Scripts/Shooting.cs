@@ -483,12 +483,13 @@ public class Shooting : MonoBehaviour
 		{
 			if (hit.collider != null && hit.transform.tag == "Enemy")
 			{
+				swinging = false; //a sword swing hits once
 				hit.transform.GetComponent<EnemySounds>().SendMessage("Play_Shot");
 
-				int damage = Random.Range(attributes.minDamage, attributes.maxDamage);
+				int damage = Random.Range(attributes.minDamage, attributes.maxDamage + 1);
 				hit.collider.GetComponent<EnemyHealth>().health -= damage;
 
-				if (hit.transform.name == "Enemy_Boss(Clone)" && hit.collider.GetComponent<EnemyHealth>().health <= 0)
+				if (hit.transform.name == "Enemy_Boss(Clone)" && hit.collider.GetComponent<EnemyHealth>().health <= 0 && hit.collider.GetComponent<EnemyHealth>().health + damage > 0)
 				{
 					SaveData.BossKills++;
 					if (UnityEngine.Social.localUser.authenticated && Application.isMobilePlatform)

@@ -15,7 +15,7 @@ public class Buttons : MonoBehaviour
 
 	void Update()
 	{
-		if(Application.isMobilePlatform)
+		if(!Application.isMobilePlatform)
 		{
 			if(Application.loadedLevelName == "loadout3")
 			{

@@ -281,6 +281,7 @@ public class Loadout2 : MonoBehaviour {
 		String temp = SaveData.Slot1Name;
 		SaveData.Slot1Name = SaveData.Slot2Name;
 		SaveData.Slot2Name = temp;
+		SaveData.Save();
 		
 		foreach (GameObject wpn in GameObject.FindGameObjectsWithTag("WeaponButton")){
 			wpn.GetComponent<Loadout_Weapons>().Check_If_Owned();

@@ -97,9 +97,9 @@ public class SaveData : MonoBehaviour {
         {
 		    if(File.Exists(Application.persistentDataPath + "/saved_data.txt")) {
 			    XmlSerializer serializer = new XmlSerializer(typeof(SavedData));
-			    FileStream file = File.Open (Application.persistentDataPath + "/saved_data.txt", FileMode.Open);
-			    SavedData data = (SavedData) serializer.Deserialize (file);
-			    file.Close();
+			    SavedData data;
+			    using (FileStream file = File.Open (Application.persistentDataPath + "/saved_data.txt", FileMode.Open))
+				    data = (SavedData) serializer.Deserialize (file);
                 if(data.version == Version) {
     			    TotalSpaceOre = data.totalSpaceOre;
     			    TotalKills = data.totalKills;

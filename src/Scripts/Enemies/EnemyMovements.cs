@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class EnemyMovements : MonoBehaviour {
 	
-	public static bool canDamagePlayer;
+	public bool canDamagePlayer;
 	public float acceleration;
 	public float minSpeed;
 	public float maxSpeed;
