@@ -46,12 +46,12 @@ public static class Program
 					obj.SendMessage(words[2]);
 				Host.Step();
 				break;
-			case "toggle" when obj != null: obj.GetComponent<Toggle>().isOn = !obj.GetComponent<Toggle>().isOn; break;
-			case "text" when obj != null: Console.WriteLine(words[1] + ": " + obj.GetComponent<Text>().text); break;
+			case "toggle" when obj?.GetComponent<Toggle>() != null: obj.GetComponent<Toggle>().isOn = !obj.GetComponent<Toggle>().isOn; break;
+			case "text" when obj?.GetComponent<Text>() != null: Console.WriteLine(words[1] + ": " + obj.GetComponent<Text>().text); break;
 			case "where" when obj != null:
 				Console.WriteLine(words[1] + ": position " + obj.transform.position + ", scale " + obj.transform.localScale + ", active " + obj.activeSelf + ", children " + obj.transform.childCount);
 				break;
-			case "send": case "toggle": case "text": case "where": Console.WriteLine("No active object named " + words[1]); break;
+			case "send": case "toggle": case "text": case "where": Console.WriteLine(obj == null ? "No active object named " + words[1] : words[1] + " has no " + (words[0] == "text" ? "Text" : "Toggle")); break;
 			default: Console.WriteLine("Unknown command: " + line); break;
 		}
 	}

@@ -486,7 +486,7 @@ public static class Scenes
 		var enemy = Prefab(name);
 		enemy.tag = "Enemy";
 		enemy.Add<Collider2D>(c => c.radius = 0.5f);
-		enemy.Add<EnemyHealth>(e => { e.maxHealth = e.health = health; e.damage = damage; e.dropSpaceOre = 2; e.damageOnTouch = set == null; });
+		enemy.Add<EnemyHealth>(e => { e.maxHealth = e.health = health; e.damage = damage; e.dropSpaceOre = 2; e.damageOnTouch = true; });
 		enemy.Add<EnemyMovements>(m =>
 		{
 			m.acceleration = 0.002f; m.minSpeed = minSpeed; m.maxSpeed = maxSpeed; m.stoppingDistance = 0.5f; m.maxDistance = 20;
@@ -502,7 +502,12 @@ public static class Scenes
 		return enemy;
 	}
 
-	static void Shooter(GameObject obj) => obj.Add<ShootAtPlayer>(s => { s.laser = prefabs["Laser"]; s.cone = 5; s.timeBetweenShots = 2; });
+	// A shooting enemy hurts with its lasers, not on touch.
+	static void Shooter(GameObject obj)
+	{
+		obj.Add<ShootAtPlayer>(s => { s.laser = prefabs["Laser"]; s.cone = 5; s.timeBetweenShots = 2; });
+		obj.GetComponentInParent<EnemyHealth>().damageOnTouch = false;
+	}
 
 	static void Pickup(string name, ObjectType type)
 	{

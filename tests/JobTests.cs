@@ -78,8 +78,10 @@ public class JobTests : Game
 		Assert.Equal("settings", Scene);
 		Assert.True(Find("Screen Shake").GetComponent<Toggle>().isOn);
 		Assert.False(Find("Mute").GetComponent<Toggle>().isOn);
-		Play("toggle Mute", "send Canvas Toggle_Mute");
+		Play("toggle Mute", "send Canvas Toggle_Mute", "toggle Canvas", "text Canvas");
 		Assert.True(SaveData.Mute);
+		Assert.Contains("Canvas has no Toggle", Printed);
+		Assert.Contains("Canvas has no Text", Printed);
 		Assert.Contains("<mute>true</mute>", SaveFile);
 		Play("send Canvas Clicked_Return", "wait 10");
 		Assert.Equal("mainMenu2", Scene);
@@ -189,6 +191,10 @@ public class JobTests : Game
 		Assert.Equal(1, Inventory.killsThisRound);
 		Play("wait 120");
 		Assert.Equal(2, SaveData.SpaceOre);
+		int health = PlayerHealth.health;
+		Enemy(Find("mainCamera").GetComponent<SpawnEnemies>().Bug, Movement.location.x);
+		Play("wait 1");
+		Assert.True(PlayerHealth.health < health);
 	}
 
 	[Fact]
