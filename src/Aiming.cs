@@ -181,16 +181,16 @@ public class Aiming : MonoBehaviour
         }
 
 
-        float angle2 = Mathf.Atan2(direct.y,direct.x)*Mathf.Rad2Deg;
+        float angle = Mathf.Atan2(direct.y,direct.x)*Mathf.Rad2Deg;
         
 
-        if(angle2>=-90 && angle2<90)
+        if(angle>=-90 && angle<90)
         {
             Movement.facingRight=true;
             //if holding a sword
             if(transform.parent.GetComponent<Animator>().GetBool("sword")==true)
             {
-                angle2=0;
+                angle=0;
             }
         }
         else
@@ -199,7 +199,7 @@ public class Aiming : MonoBehaviour
             //if holding a sword
             if(transform.parent.GetComponent<Animator>().GetBool("sword")==true)
             {
-                angle2=180;
+                angle=180;
             }
         }
         
@@ -208,31 +208,31 @@ public class Aiming : MonoBehaviour
         {
             if(Movement.facingRight==true)
             {
-            angle2-=35;
+            angle-=35;
             //if holding a sword
             if(transform.parent.GetComponent<Animator>().GetBool("sword")==true)
             {
-                angle2=0;
+                angle=0;
             }
             }
             else
             {
-            angle2+=35;
+            angle+=35;
             //if holding a sword
             if(transform.parent.GetComponent<Animator>().GetBool("sword")==true)
             {
-                angle2=180;
+                angle=180;
             }
             }
         }
         
         if(Movement.facingRight==true)
         {
-            transform.rotation = Quaternion.Euler(0,0, angle2+80);
+            transform.rotation = Quaternion.Euler(0,0, angle+80);
         }
         else
         {
-            transform.rotation = Quaternion.Euler(0,0, 180 -  (angle2-80));
+            transform.rotation = Quaternion.Euler(0,0, 180 -  (angle-80));
         }
     }
 }

@@ -17,7 +17,7 @@ public class Joystick : MonoBehaviour {
 
 	void Update () {
 		try{
-			bool currentTouchAlive = true;
+			bool currentTouchLost = true;
 			Vector2 touchPosition = new Vector2(0, 0);
 
 			if(Input.touchCount > 0){
@@ -37,14 +37,14 @@ public class Joystick : MonoBehaviour {
 					}
 
 					if(touchID == touch.fingerId){
-						currentTouchAlive = false;
+						currentTouchLost = false;
 						touchPosition = touch.position;
 					}
 
 				}
 			}
 
-			if(currentTouchAlive){
+			if(currentTouchLost){
 				touchID = -1;
 				centerPosition = originalPosition;
 				transform.parent.position = originalPosition;

@@ -128,12 +128,12 @@ public class Shooting : MonoBehaviour
 			//If touching, shoot repeatedly on time intervals or swing!
 			if (touching && !reloading_1)
 			{
-				bool b1 = (Inventory.activePowerup != "Rapid Fire") && ((Time.time - timeOfLastShot_1) >= attributes.timeBetweenShots);
-				bool b2 = (Inventory.activePowerup == "Rapid Fire") && ((Time.time - timeOfLastShot_1) >= attributes.timeBetweenShots / 2.0f);
-				bool b3 = (attributes.stance == Stances.sword) && ((Time.time - timeOfLastShot_1) >= attributes.timeBetweenShots);
-				if (b1 || b2)
+				bool readyToShoot = (Inventory.activePowerup != "Rapid Fire") && ((Time.time - timeOfLastShot_1) >= attributes.timeBetweenShots);
+				bool readyToShootRapidFire = (Inventory.activePowerup == "Rapid Fire") && ((Time.time - timeOfLastShot_1) >= attributes.timeBetweenShots / 2.0f);
+				bool readyToSwing = (attributes.stance == Stances.sword) && ((Time.time - timeOfLastShot_1) >= attributes.timeBetweenShots);
+				if (readyToShoot || readyToShootRapidFire)
 				{
-					if (b3)
+					if (readyToSwing)
 					{
 						Swing_Sword();
 					}
@@ -155,9 +155,9 @@ public class Shooting : MonoBehaviour
 			//Reload!
 			else if (reloading_1)
 			{
-				bool b1 = (Inventory.activePowerup != "Rapid Fire") && ((Time.time - timeOfLastShot_1) >= attributes.reloadSpeed);
-				bool b2 = (Inventory.activePowerup == "Rapid Fire") && ((Time.time - timeOfLastShot_1) >= attributes.reloadSpeed / 2.0f);
-				if (b1 || b2)
+				bool reloaded = (Inventory.activePowerup != "Rapid Fire") && ((Time.time - timeOfLastShot_1) >= attributes.reloadSpeed);
+				bool reloadedRapidFire = (Inventory.activePowerup == "Rapid Fire") && ((Time.time - timeOfLastShot_1) >= attributes.reloadSpeed / 2.0f);
+				if (reloaded || reloadedRapidFire)
 				{
 					reloading_1 = false;
 					Ammo2.currentClip_1 = attributes.clipSize;
@@ -171,12 +171,12 @@ public class Shooting : MonoBehaviour
 			//If touching, shoot repeatedly on time intervals or swing!
 			if (touching && !reloading_2)
 			{
-				bool b1 = (Inventory.activePowerup != "Rapid Fire") && ((Time.time - timeOfLastShot_2) >= attributes.timeBetweenShots);
-				bool b2 = (Inventory.activePowerup == "Rapid Fire") && ((Time.time - timeOfLastShot_2) >= attributes.timeBetweenShots / 2.0f);
-				bool b3 = (attributes.stance == Stances.sword) && ((Time.time - timeOfLastShot_2) >= attributes.timeBetweenShots);
-				if (b1 || b2)
+				bool readyToShoot = (Inventory.activePowerup != "Rapid Fire") && ((Time.time - timeOfLastShot_2) >= attributes.timeBetweenShots);
+				bool readyToShootRapidFire = (Inventory.activePowerup == "Rapid Fire") && ((Time.time - timeOfLastShot_2) >= attributes.timeBetweenShots / 2.0f);
+				bool readyToSwing = (attributes.stance == Stances.sword) && ((Time.time - timeOfLastShot_2) >= attributes.timeBetweenShots);
+				if (readyToShoot || readyToShootRapidFire)
 				{
-					if (b3)
+					if (readyToSwing)
 					{
 						Swing_Sword();
 					}
@@ -198,9 +198,9 @@ public class Shooting : MonoBehaviour
 			//Reload!
 			else if (reloading_2)
 			{
-				bool b1 = (Inventory.activePowerup != "Rapid Fire") && ((Time.time - timeOfLastShot_2) >= attributes.reloadSpeed);
-				bool b2 = (Inventory.activePowerup == "Rapid Fire") && ((Time.time - timeOfLastShot_2) >= attributes.reloadSpeed / 2.0f);
-				if (b1 || b2)
+				bool reloaded = (Inventory.activePowerup != "Rapid Fire") && ((Time.time - timeOfLastShot_2) >= attributes.reloadSpeed);
+				bool reloadedRapidFire = (Inventory.activePowerup == "Rapid Fire") && ((Time.time - timeOfLastShot_2) >= attributes.reloadSpeed / 2.0f);
+				if (reloaded || reloadedRapidFire)
 				{
 					reloading_2 = false;
 					Ammo2.currentClip_2 = attributes.clipSize;

@@ -61,60 +61,60 @@ public class Alert_ConfirmUpgrade : MonoBehaviour {
 		
 		int index = weapons.IndexOf(name);
 		
-		List<float> weaponDamages = new List<float>();
-		List<float> weaponDamageDecays = new List<float>();
-		List<float> weaponAccuracies = new List<float>();
-		List<float> weaponAccuracyDecays = new List<float>();
+		List<float> accuracyCone_LevelDependant = new List<float>();
+		List<float> accuracyCone = new List<float>();
+		List<float> timeBetweenShots = new List<float>();
+		List<float> timeBetweenShots_LevelDependant = new List<float>();
 		
-		weaponDamageDecays.Add(0.08F);
-		weaponDamages.Add(0.005F);
-		weaponAccuracies.Add(0.25F);
-		weaponAccuracyDecays.Add(0.0125F);
+		accuracyCone.Add(0.08F);
+		accuracyCone_LevelDependant.Add(0.005F);
+		timeBetweenShots.Add(0.25F);
+		timeBetweenShots_LevelDependant.Add(0.0125F);
 		
-		weaponDamageDecays.Add(0.06F);
-		weaponDamages.Add(0.005F);
-		weaponAccuracies.Add(0.225F);
-		weaponAccuracyDecays.Add(0.0125F);
+		accuracyCone.Add(0.06F);
+		accuracyCone_LevelDependant.Add(0.005F);
+		timeBetweenShots.Add(0.225F);
+		timeBetweenShots_LevelDependant.Add(0.0125F);
 		
-		weaponDamageDecays.Add(0.2F);
-		weaponDamages.Add(0.0125F);
-		weaponAccuracies.Add(0.08F);
-		weaponAccuracyDecays.Add(0.005F);
+		accuracyCone.Add(0.2F);
+		accuracyCone_LevelDependant.Add(0.0125F);
+		timeBetweenShots.Add(0.08F);
+		timeBetweenShots_LevelDependant.Add(0.005F);
 
-		weaponDamageDecays.Add(0.425F);
-		weaponDamages.Add(0.025F);
-		weaponAccuracies.Add(0.7F);
-		weaponAccuracyDecays.Add(0.05F);
+		accuracyCone.Add(0.425F);
+		accuracyCone_LevelDependant.Add(0.025F);
+		timeBetweenShots.Add(0.7F);
+		timeBetweenShots_LevelDependant.Add(0.05F);
 
-		weaponDamageDecays.Add(0.35F);
-		weaponDamages.Add(0.025F);
-		weaponAccuracies.Add(0.6F);
-		weaponAccuracyDecays.Add(0.05F);
+		accuracyCone.Add(0.35F);
+		accuracyCone_LevelDependant.Add(0.025F);
+		timeBetweenShots.Add(0.6F);
+		timeBetweenShots_LevelDependant.Add(0.05F);
 
-		weaponDamageDecays.Add(0.12F);
-		weaponDamages.Add(0.01F);
-		weaponAccuracies.Add(0.13F);
-		weaponAccuracyDecays.Add(0.0075F);
+		accuracyCone.Add(0.12F);
+		accuracyCone_LevelDependant.Add(0.01F);
+		timeBetweenShots.Add(0.13F);
+		timeBetweenShots_LevelDependant.Add(0.0075F);
 
-		weaponDamageDecays.Add(0.1F);
-		weaponDamages.Add(0.01F);
-		weaponAccuracies.Add(0.15F);
-		weaponAccuracyDecays.Add(0.01F);
+		accuracyCone.Add(0.1F);
+		accuracyCone_LevelDependant.Add(0.01F);
+		timeBetweenShots.Add(0.15F);
+		timeBetweenShots_LevelDependant.Add(0.01F);
 
-		weaponDamageDecays.Add(0.15F);
-		weaponDamages.Add(0.0125F);
-		weaponAccuracies.Add(0.5F);
-		weaponAccuracyDecays.Add(0.05F);
+		accuracyCone.Add(0.15F);
+		accuracyCone_LevelDependant.Add(0.0125F);
+		timeBetweenShots.Add(0.5F);
+		timeBetweenShots_LevelDependant.Add(0.05F);
 
-		weaponDamageDecays.Add(0);
-		weaponDamages.Add(0);
-		weaponAccuracies.Add(1);
-		weaponAccuracyDecays.Add(0.075F);
+		accuracyCone.Add(0);
+		accuracyCone_LevelDependant.Add(0);
+		timeBetweenShots.Add(1);
+		timeBetweenShots_LevelDependant.Add(0.075F);
 
-		weaponDamageDecays.Add(0);
-		weaponDamages.Add(0);
-		weaponAccuracies.Add(0.33F);
-		weaponAccuracyDecays.Add(0.02F);
+		accuracyCone.Add(0);
+		accuracyCone_LevelDependant.Add(0);
+		timeBetweenShots.Add(0.33F);
+		timeBetweenShots_LevelDependant.Add(0.02F);
 		
 		int initialMinDamage = 0;
 		int initialMaxDamage = 0;
@@ -134,12 +134,12 @@ public class Alert_ConfirmUpgrade : MonoBehaviour {
 		}
 		
 		float originalAverageDamage = (originalMinDamage + originalMaxDamage) / 2F;
-		float originalAccuracy = weaponDamageDecays[index] - weaponDamages[index] * (levelSave - 1);
-		float originalSpeed = weaponAccuracies[index] - weaponAccuracyDecays[index] * (levelSave - 1);
+		float originalAccuracy = accuracyCone[index] - accuracyCone_LevelDependant[index] * (levelSave - 1);
+		float originalSpeed = timeBetweenShots[index] - timeBetweenShots_LevelDependant[index] * (levelSave - 1);
 		
 		float upgradedAverageDamage = (upgradedMinDamage + upgradedMaxDamage) / 2F;
-		float upgradedAccuracy = weaponDamageDecays[index] - weaponDamages[index] * (level - 1);
-		float upgradedSpeed = weaponAccuracies[index] - weaponAccuracyDecays[index] * (level - 1);
+		float upgradedAccuracy = accuracyCone[index] - accuracyCone_LevelDependant[index] * (level - 1);
+		float upgradedSpeed = timeBetweenShots[index] - timeBetweenShots_LevelDependant[index] * (level - 1);
 		
 		float originalSpeedLength = Mathf.Min((1.00F + 0.25F - originalSpeed) / 1.25F, 1);
 		transform.GetChild(0).GetChild(0).GetChild(7).GetChild(1).GetComponent<RectTransform>().sizeDelta = new Vector2(originalSpeedLength*498, 10);

@@ -265,14 +265,14 @@ public class Buttons : MonoBehaviour
 			
 			if(SaveData.IsWeaponOwned[weaponNumber])
 			{
-				bool swapIndex;
+				bool swapSlots;
 				if(slot == 1)
-					swapIndex = (SaveData.Slot2Name == weaponString);
+					swapSlots = (SaveData.Slot2Name == weaponString);
 				else
-					swapIndex = (SaveData.Slot1Name == weaponString);
+					swapSlots = (SaveData.Slot1Name == weaponString);
 				
 				
-				if(swapIndex)
+				if(swapSlots)
 				{
 					if(SaveData.Slot2Name != string.Empty)
 					{

@@ -86,17 +86,17 @@ public class Collect : MonoBehaviour {
 		}
 
 		if(Mathf.Abs(diffX) < collectDistance && Mathf.Abs(diffY) < collectDistance && PlayerHealth.health > 0) {
-			GameObject newObj = Instantiate(GlobalVariables.soundobj, transform.position, transform.rotation) as GameObject;
-			newObj.GetComponent<AudioSource>().clip = audioClip;
-			newObj.GetComponent<AudioSource>().volume = Random.Range(0.2f,0.3f);
-			newObj.GetComponent<AudioSource>().Play();
+			GameObject soundInstance = Instantiate(GlobalVariables.soundobj, transform.position, transform.rotation) as GameObject;
+			soundInstance.GetComponent<AudioSource>().clip = audioClip;
+			soundInstance.GetComponent<AudioSource>().volume = Random.Range(0.2f,0.3f);
+			soundInstance.GetComponent<AudioSource>().Play();
 			
-			GameObject newObj2 = Instantiate(GlobalVariables.particleText, GameObject.Find("mainCamera").GetComponent<Camera>().WorldToScreenPoint(transform.position), Quaternion.Euler(Vector3.right)) as GameObject;
-			newObj2.transform.SetParent(GameObject.Find("Text_HUD").transform, true);
-			newObj2.transform.SetAsLastSibling();
+			GameObject particleText = Instantiate(GlobalVariables.particleText, GameObject.Find("mainCamera").GetComponent<Camera>().WorldToScreenPoint(transform.position), Quaternion.Euler(Vector3.right)) as GameObject;
+			particleText.transform.SetParent(GameObject.Find("Text_HUD").transform, true);
+			particleText.transform.SetAsLastSibling();
 			if(objectType != ObjectType.ore) {
 				SaveData.TotalPowerups++;
-				newObj2.GetComponent<Text>().color = new Color(0.0f, 1.0f, 1.0f, 1.0f);
+				particleText.GetComponent<Text>().color = new Color(0.0f, 1.0f, 1.0f, 1.0f);
 			}
 			if(objectType == ObjectType.ore) {
 				SaveData.SpaceOre++;
@@ -130,31 +130,31 @@ public class Collect : MonoBehaviour {
 					Ammo2.currentEnergy_2 = Mathf.Min(Ammo2.currentEnergy_2 + 5.0f, 100.0f);
 				}
 				
-				newObj2.GetComponent<Text>().text = "+1";
-				newObj2.GetComponent<Text>().color = new Color(1.0f, 1.0f, 0.0f, 1.0f);	
+				particleText.GetComponent<Text>().text = "+1";
+				particleText.GetComponent<Text>().color = new Color(1.0f, 1.0f, 0.0f, 1.0f);	
 				
-				GameObject newObj3 = Instantiate(GlobalVariables.particleText, new Vector3((float)Screen.width - (float)Random.Range(50,70), (float)Random.Range(50,60), 0.0f), Quaternion.Euler(Vector3.right)) as GameObject;
-				newObj3.transform.SetParent(GameObject.Find("Text_HUD").transform, true);
-				newObj3.transform.SetAsLastSibling();
-				newObj3.GetComponent<Text>().text = "+1";
-				newObj3.GetComponent<Text>().color = new Color(1.0f, 1.0f, 0.0f, 1.0f);	
+				GameObject cornerParticleText = Instantiate(GlobalVariables.particleText, new Vector3((float)Screen.width - (float)Random.Range(50,70), (float)Random.Range(50,60), 0.0f), Quaternion.Euler(Vector3.right)) as GameObject;
+				cornerParticleText.transform.SetParent(GameObject.Find("Text_HUD").transform, true);
+				cornerParticleText.transform.SetAsLastSibling();
+				cornerParticleText.GetComponent<Text>().text = "+1";
+				cornerParticleText.GetComponent<Text>().color = new Color(1.0f, 1.0f, 0.0f, 1.0f);	
 				
 				GameObject.Find("Character").GetComponent<ParticleSystem>().Stop();
 				GameObject.Find("Character").GetComponent<ParticleSystem>().Play();
 			}
 			else if(objectType == ObjectType.health) {
 				PlayerHealth.health += 200;
-				newObj2.GetComponent<Text>().text = "Health";
+				particleText.GetComponent<Text>().text = "Health";
 			}
 			else if(objectType == ObjectType.rapidFire) {
 				Inventory.activePowerup = "Rapid Fire";
 				Inventory.powerupStart = Time.time;
 				GameObject.Find("Powerup_Display").GetComponent<PowerupDisplay>().SendMessage("ChangeSprite");
-				newObj2.GetComponent<Text>().text = "Rapid Fire";
+				particleText.GetComponent<Text>().text = "Rapid Fire";
 			}
 			else if(objectType == ObjectType.nuke) {
 				Explode.Explosion(transform.position, 25.0f, 1000.0f);
-				newObj2.GetComponent<Text>().text = "Nuke";
+				particleText.GetComponent<Text>().text = "Nuke";
 				
 				if(Social.localUser.authenticated && Application.isMobilePlatform) {
 					Social.ReportProgress("achievement_collectnuke",100.0f,result => {
@@ -169,7 +169,7 @@ public class Collect : MonoBehaviour {
 				Inventory.activePowerup = "Shield";
 				Inventory.powerupStart = Time.time;
 				GameObject.Find("Powerup_Display").GetComponent<PowerupDisplay>().SendMessage("ChangeSprite");
-				newObj2.GetComponent<Text>().text = "Shield";
+				particleText.GetComponent<Text>().text = "Shield";
 			}
 			
 			if(PlayerHealth.health > 1000) {

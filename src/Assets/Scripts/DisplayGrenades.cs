@@ -2,11 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class DisplayGrenades : MonoBehaviour {
-	private Text taxt;
+	private Text text;
 	public int price;
 
 	void Start() {
-		taxt = GetComponent<Text>();
+		text = GetComponent<Text>();
 		if (Application.loadedLevelName == "loadout") {
 			transform.GetChild(0).GetComponent<Text>().text = price.ToString();
 		}
@@ -14,12 +14,12 @@ public class DisplayGrenades : MonoBehaviour {
 	
 	void Update() {
 		if (transform.name == "Grenades") {
-			taxt.text = AddCommas (SaveData.Grenades);
+			text.text = AddCommas (SaveData.Grenades);
 		} else {
 			if (SaveData.Grenades > 0) {
-				taxt.text = AddCommas (SaveData.Grenades) + " grenades";
+				text.text = AddCommas (SaveData.Grenades) + " grenades";
 			} else {
-				taxt.text = string.Empty;
+				text.text = string.Empty;
 			}
 		}
 	}

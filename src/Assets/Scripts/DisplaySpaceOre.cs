@@ -2,18 +2,18 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class DisplaySpaceOre : MonoBehaviour {
-	private Text taxt;
+	private Text text;
 	public bool hideDollar = false;
 
 	void Start() {
-		taxt = GetComponent<Text>();
+		text = GetComponent<Text>();
 	}
 
 	void Update() {
 		if (!hideDollar) {
-			taxt.text = "$" + AddCommas (SaveData.SpaceOre);
+			text.text = "$" + AddCommas (SaveData.SpaceOre);
 		} else {
-			taxt.text = AddCommas (SaveData.SpaceOre);
+			text.text = AddCommas (SaveData.SpaceOre);
 		}
 	}
 

@@ -157,22 +157,22 @@ public class Loadout2 : MonoBehaviour {
 			if (SaveData.IsWeaponOwned[savedIndex]){
 			
 				//Check if already equipped in other slot
-				bool equipped;
+				bool equippedInOtherSlot;
 				if (currentSlot==1){
-					equipped = (SaveData.Slot2Name == weaponName);
+					equippedInOtherSlot = (SaveData.Slot2Name == weaponName);
 				}else{
-					equipped = (SaveData.Slot1Name == weaponName);
+					equippedInOtherSlot = (SaveData.Slot1Name == weaponName);
 				}
 				
 				//Check if already equipped in current slot
-				bool otherequipped;
+				bool equippedInThisSlot;
 				if (currentSlot==1){
-					otherequipped = (SaveData.Slot1Name == weaponName);
+					equippedInThisSlot = (SaveData.Slot1Name == weaponName);
 				}else{
-					otherequipped = (SaveData.Slot2Name == weaponName);
+					equippedInThisSlot = (SaveData.Slot2Name == weaponName);
 				}
 				
-				if (equipped){
+				if (equippedInOtherSlot){
 					
 					if (SaveData.Slot2Name != String.Empty && SaveData.Slot2Name != null){
 						GameObject.Find("Already_Equipped_Swap").transform.GetChild(0).gameObject.SetActive(true);
@@ -183,7 +183,7 @@ public class Loadout2 : MonoBehaviour {
 					}
 					
 					
-				}else if (otherequipped){
+				}else if (equippedInThisSlot){
 					
 					//Check if weapon can be upgraded
 					int upgradePrice = 1234567;

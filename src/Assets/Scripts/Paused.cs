@@ -123,18 +123,18 @@ public class Paused : MonoBehaviour
 			gamePaused = false;
 			LayerCullingShow("Default");
 			
-			float pauseEnd = Time.time - pauseStart;
-			Inventory.powerupStart += pauseEnd;
-			Shooting.timeOfLastShot_1 += pauseEnd;
-			Shooting.timeOfLastShot_2 += pauseEnd;		
-			SpawnEnemies.timeOfLastSpawn += pauseEnd;
+			float pauseDuration = Time.time - pauseStart;
+			Inventory.powerupStart += pauseDuration;
+			Shooting.timeOfLastShot_1 += pauseDuration;
+			Shooting.timeOfLastShot_2 += pauseDuration;		
+			SpawnEnemies.timeOfLastSpawn += pauseDuration;
 			
 			foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
 			{
 				if(enemy.name == "Enemy_UFO(Clone)" || enemy.name == "Enemy_Arms_Gunslinger")
-					enemy.GetComponent<ShootAtPlayer>().timeOfLastShot += pauseEnd;
+					enemy.GetComponent<ShootAtPlayer>().timeOfLastShot += pauseDuration;
 				else if(enemy.name == "Enemy_Bug(Clone)")
-					enemy.GetComponent<EnemyMovements>().timeOfLastJump += pauseEnd;
+					enemy.GetComponent<EnemyMovements>().timeOfLastJump += pauseDuration;
 			}
 
 			
