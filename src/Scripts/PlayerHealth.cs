@@ -19,7 +19,7 @@ public class PlayerHealth : MonoBehaviour
 
 	void Start()
 	{
-		redBlood = UnityEngine.GameObject.Find("RedBlood").GetComponent<UnityEngine.UI.Image>();
+		redBlood = GameObject.Find("RedBlood").GetComponent<UnityEngine.UI.Image>();
 		health = maxHealth;
 		dead = false;
 		hiscore = false;
@@ -39,7 +39,7 @@ public class PlayerHealth : MonoBehaviour
 	{
 		try
 		{
-			float healthPercent = (float)health / (float)maxHealth;
+			float healthPercent = (float)health / maxHealth;
 
 			healthPercent = Mathf.Max(healthPercent, 0.02f);
 			transform.GetChild(0).localScale = new Vector3(healthPercent - 0.02f, transform.GetChild(0).localScale.y, transform.GetChild(0).localScale.z);
@@ -90,7 +90,7 @@ public class PlayerHealth : MonoBehaviour
 			try
 			{
 				CameraFOV.transitionTo = 40f;
-				UnityEngine.GameObject.Find("Main_Camera_Wobble").GetComponent<CameraShake>().offsetY = -1f;
+				GameObject.Find("Main_Camera_Wobble").GetComponent<CameraShake>().offsetY = -1f;
 			}
 			catch (System.Exception e)
 			{
@@ -106,7 +106,7 @@ public class PlayerHealth : MonoBehaviour
 				GlobalVariables.gameover_HUD.SetActive(true);
 				MoneyAddup.transitionTo = SaveData.SpaceOre;
 
-				UnityEngine.GameObject.Find("GameOver_SpaceOre").GetComponent<MoneyAddup>().SendMessage("TurnOnCounting");
+				GameObject.Find("GameOver_SpaceOre").GetComponent<MoneyAddup>().SendMessage("TurnOnCounting");
 
 				Inventory.activePowerup = "";
 			}
@@ -126,9 +126,9 @@ public class PlayerHealth : MonoBehaviour
 
 			try
 			{
-				for (int i = 0; i < UnityEngine.GameObject.Find("Enemies").transform.childCount; i++)
+				for (int i = 0; i < GameObject.Find("Enemies").transform.childCount; i++)
 				{
-					UnityEngine.GameObject.Find("Enemies").transform.GetChild(i).GetComponent<EnemyHealth>().health = 0;
+					GameObject.Find("Enemies").transform.GetChild(i).GetComponent<EnemyHealth>().health = 0;
 				}
 				if (SpawnEnemies.planetLevel > SaveData.HighestLevelReached)
 				{
@@ -138,12 +138,12 @@ public class PlayerHealth : MonoBehaviour
 
 				if (hiscore)
 				{
-					UnityEngine.GameObject.Find("GameOver_NewHighscore").GetComponent<UnityEngine.UI.Text>().text = "NEW HIGH SCORE!";
-					UnityEngine.GameObject.Find("GameOver_Level").GetComponent<WobblePlay>().enabled = true;
+					GameObject.Find("GameOver_NewHighscore").GetComponent<UnityEngine.UI.Text>().text = "NEW HIGH SCORE!";
+					GameObject.Find("GameOver_Level").GetComponent<WobblePlay>().enabled = true;
 				}
 
-				UnityEngine.GameObject.Find("GameOver_Level").GetComponent<UnityEngine.UI.Text>().text = SpawnEnemies.planetLevel.ToString();
-				UnityEngine.GameObject.Find("GameOver_Hiscore").GetComponent<UnityEngine.UI.Text>().text = SaveData.HighestLevelReached.ToString();
+				GameObject.Find("GameOver_Level").GetComponent<UnityEngine.UI.Text>().text = SpawnEnemies.planetLevel.ToString();
+				GameObject.Find("GameOver_Hiscore").GetComponent<UnityEngine.UI.Text>().text = SaveData.HighestLevelReached.ToString();
 			}
 			catch (System.Exception e)
 			{
@@ -164,21 +164,21 @@ public class PlayerHealth : MonoBehaviour
 			//destroy player
 			try
 			{
-				Destroy(UnityEngine.GameObject.Find("Character").transform.GetChild(0).gameObject);
+				Destroy(GameObject.Find("Character").transform.GetChild(0).gameObject);
 			}
 			catch (System.Exception e)
 			{
 				print("ERROR: Destroy player - PlayerHealth.cs - Die() - " + e.ToString());
-				UnityEngine.GameObject.Find("Character").transform.position = new Vector3(0f, 100f, -15f); //fly player off into the distance
+				GameObject.Find("Character").transform.position = new Vector3(0f, 100f, -15f); //fly player off into the distance
 			}
 
 
 			//turn off scripts
 			try
 			{
-				UnityEngine.GameObject.Find("Character").GetComponent<Movement>().enabled = false;
-				UnityEngine.GameObject.Find("Character").GetComponent<ThrowGrenade>().enabled = false;
-				UnityEngine.GameObject.Find("Character").GetComponent<TakeDamage>().enabled = false;
+				GameObject.Find("Character").GetComponent<Movement>().enabled = false;
+				GameObject.Find("Character").GetComponent<ThrowGrenade>().enabled = false;
+				GameObject.Find("Character").GetComponent<TakeDamage>().enabled = false;
 			}
 			catch (System.Exception e)
 			{
@@ -188,10 +188,10 @@ public class PlayerHealth : MonoBehaviour
 			// Play death sound at 10% volume
 			try
 			{
-				UnityEngine.GameObject.Find("mainCamera").GetComponent<AudioSource>().clip = deathSound;
-				UnityEngine.GameObject.Find("mainCamera").GetComponent<AudioSource>().loop = false;
-				UnityEngine.GameObject.Find("mainCamera").GetComponent<AudioSource>().volume = 0.1f;
-				UnityEngine.GameObject.Find("mainCamera").GetComponent<AudioSource>().Play();
+				GameObject.Find("mainCamera").GetComponent<AudioSource>().clip = deathSound;
+				GameObject.Find("mainCamera").GetComponent<AudioSource>().loop = false;
+				GameObject.Find("mainCamera").GetComponent<AudioSource>().volume = 0.1f;
+				GameObject.Find("mainCamera").GetComponent<AudioSource>().Play();
 			}
 			catch (System.Exception e)
 			{
@@ -201,10 +201,10 @@ public class PlayerHealth : MonoBehaviour
 			//report leaderboard scores to GameCenter
 			try
 			{
-				if (UnityEngine.Social.localUser.authenticated && Application.isMobilePlatform)
+				if (Social.localUser.authenticated && Application.isMobilePlatform)
 				{
 					//space ore
-					UnityEngine.Social.ReportScore(SaveData.TotalSpaceOre, "leaderboard_spaceore", (bool result) =>
+					Social.ReportScore(SaveData.TotalSpaceOre, "leaderboard_spaceore", (bool result) =>
 					{
 						if (result)
 						{
@@ -217,7 +217,7 @@ public class PlayerHealth : MonoBehaviour
 					});
 
 					//level
-					UnityEngine.Social.ReportScore(SaveData.HighestLevelReached, "leaderboard_level", (bool result) =>
+					Social.ReportScore(SaveData.HighestLevelReached, "leaderboard_level", (bool result) =>
 					{
 						if (result)
 						{
@@ -230,7 +230,7 @@ public class PlayerHealth : MonoBehaviour
 					});
 
 					//boss kills
-					UnityEngine.Social.ReportScore(SaveData.BossKills, "leaderboard_bosskills", (bool result) =>
+					Social.ReportScore(SaveData.BossKills, "leaderboard_bosskills", (bool result) =>
 					{
 						if (result)
 						{

@@ -492,9 +492,9 @@ public class Shooting : MonoBehaviour
 				if (hit.transform.name == "Enemy_Boss(Clone)" && hit.collider.GetComponent<EnemyHealth>().health <= 0 && hit.collider.GetComponent<EnemyHealth>().health + damage > 0)
 				{
 					SaveData.BossKills++;
-					if (UnityEngine.Social.localUser.authenticated && Application.isMobilePlatform)
+					if (Social.localUser.authenticated && Application.isMobilePlatform)
 					{
-						UnityEngine.Social.ReportProgress("achievement_killboss", 100.0f, (bool result) =>
+						Social.ReportProgress("achievement_killboss", 100.0f, (bool result) =>
 						{
 							if (result)
 							{
@@ -510,8 +510,8 @@ public class Shooting : MonoBehaviour
 
 				//damage numbers
 				Vector3 offset = new Vector3(hit.point.x, hit.point.y, -3.0f);
-				GameObject damageParticle = Instantiate(GlobalVariables.particleText, UnityEngine.GameObject.Find("mainCamera").GetComponent<Camera>().WorldToScreenPoint(offset), Quaternion.Euler(Vector3.right)) as GameObject;
-				damageParticle.transform.SetParent(UnityEngine.GameObject.Find("Text_HUD").transform, true);
+				GameObject damageParticle = Instantiate(GlobalVariables.particleText, GameObject.Find("mainCamera").GetComponent<Camera>().WorldToScreenPoint(offset), Quaternion.Euler(Vector3.right)) as GameObject;
+				damageParticle.transform.SetParent(GameObject.Find("Text_HUD").transform, true);
 				damageParticle.transform.SetAsLastSibling();
 				damageParticle.GetComponent<UnityEngine.UI.Text>().text = "-" + damage.ToString();
 				damageParticle.GetComponent<UnityEngine.UI.Text>().color = new Color(0.95f, 0.0f, 0.0f);

@@ -133,7 +133,7 @@ public class Collect : MonoBehaviour {
 				particleText.GetComponent<Text>().text = "+1";
 				particleText.GetComponent<Text>().color = new Color(1.0f, 1.0f, 0.0f, 1.0f);	
 				
-				GameObject cornerParticleText = Instantiate(GlobalVariables.particleText, new Vector3((float)Screen.width - (float)Random.Range(50,70), (float)Random.Range(50,60), 0.0f), Quaternion.Euler(Vector3.right)) as GameObject;
+				GameObject cornerParticleText = Instantiate(GlobalVariables.particleText, new Vector3(Screen.width - Random.Range(50,70), Random.Range(50,60), 0.0f), Quaternion.Euler(Vector3.right)) as GameObject;
 				cornerParticleText.transform.SetParent(GameObject.Find("Text_HUD").transform, true);
 				cornerParticleText.transform.SetAsLastSibling();
 				cornerParticleText.GetComponent<Text>().text = "+1";

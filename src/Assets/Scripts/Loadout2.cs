@@ -101,7 +101,7 @@ public class Loadout2 : MonoBehaviour {
 			
 			if (Social.localUser.authenticated && Application.isMobilePlatform){
 				string achievementID = "achievement_buygrenade";
-				double progress = (double)100;
+				double progress = 100;
 				
 				Action<bool> callback = delegate(bool result){
 					if (result){
@@ -330,7 +330,7 @@ public class Loadout2 : MonoBehaviour {
 		
 		if (Social.localUser.authenticated && Application.isMobilePlatform){
 			string achievementID = "achievement_buyweapon";
-			double progress = (double)100;
+			double progress = 100;
 			
 			Action<bool> callback = delegate(bool result){
 				if (result){
@@ -379,7 +379,7 @@ public class Loadout2 : MonoBehaviour {
 		
 		if (Social.localUser.authenticated && Application.isMobilePlatform && SaveData.WeaponUpgradeLevel[savedIndex]>=5){
 			string achievementID = "achievement_fullupgrade";
-			double progress = (double)100;
+			double progress = 100;
 			
 			Action<bool> callback = delegate(bool result){
 				if (result){

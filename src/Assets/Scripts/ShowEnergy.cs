@@ -50,7 +50,7 @@ public class ShowEnergy : MonoBehaviour {
 			// Slot 1
 			if(Inventory.slot == 1) {
 				
-				float value1 = (float)Ammo2.currentClip_1/(float)Shooting.attributes.clipSize;
+				float value1 = (float)Ammo2.currentClip_1/Shooting.attributes.clipSize;
 				value1 = Mathf.Min(1, value1);
 				
 				transform.localScale = new Vector3(value1, transform.localScale.y, transform.localScale.z);
@@ -60,7 +60,7 @@ public class ShowEnergy : MonoBehaviour {
 			} else {
 				
 				
-				float value2 = (float)Ammo2.currentClip_2/(float)Shooting.attributes.clipSize;
+				float value2 = (float)Ammo2.currentClip_2/Shooting.attributes.clipSize;
 				value2 = Mathf.Min(1, value2);
 				
 				transform.localScale = new Vector3(value2, transform.localScale.y, transform.localScale.z);

@@ -26,7 +26,7 @@ public class EnemyHealth : MonoBehaviour {
 			if (health <= 0 && !dead) {
 				Die (); // Kill the alien. ugh! :[
 			} else if (health > 0) {
-				float percent = ((float)health / (float)maxHealth);
+				float percent = health / maxHealth;
 				transform.GetChild(0).GetChild(0).localScale = new Vector3 (percent - .02f, transform.GetChild(0).GetChild(0).localScale.y, transform.GetChild(0).GetChild(0).localScale.z);
 			}
 		}catch{
